@@ -96,7 +96,7 @@ public partial class HurtleLander : MonoBehaviour {
 		JettisonCrewMember j = Instantiate (jettisonCrewMember) as JettisonCrewMember;
 		Collideable c = j.gameObject.GetComponent<Collideable>();
 		if(c!=null) {
-			switch(crewMembersLeft) {
+			switch(crewMembersLeft-1) {
 			case 0: c.bonusText = "STEVE THE ENGINEER"; break;
 			case 1: c.bonusText = "MARK THE COFFEE OPERATOR"; break;
 			case 3: c.bonusText = "JAMES THE NAVIGATOR"; break;
