@@ -88,7 +88,7 @@ namespace UnityEngine
 			a %= 360;
 			if (a < 0)
 				a += 360;
-			return a >= 360 ? 0 : a;
+			return a >= 360 ? 0 : a + 0f;
 		}
 
 		internal static N.Quaternion Euler(float x, float y, float z)
