@@ -20,7 +20,10 @@ public static class Game
 
 	public static void Main(string[] args)
 	{
-		Run(args);
+		if (args.Length == 0)
+			Console.WriteLine("usage: LEVEL [SECONDS] [KEY@T | KEY@T1-T2 ...] [seed=N]");
+		else
+			Run(args);
 	}
 
 	public static void Run(params string[] args)

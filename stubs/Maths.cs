@@ -83,7 +83,6 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
 	}
 
 	public static class Mathf
