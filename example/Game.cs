@@ -80,8 +80,9 @@ public static class Game
 			}
 			Host.Step(FrameTime);
 			ShowTexts();
-			if (frame % 30 == 0 && Levels.status != null && Levels.status() != null)
-				Print("status " + Levels.status());
+			string state = frame % 30 == 0 && Levels.status != null ? Levels.status() : null;
+			if (state != null)
+				Print("status " + state);
 			frame++;
 		}
 		if (Host.level == null)
