@@ -3,10 +3,15 @@ using Xunit;
 
 public class CrashLandTests
 {
-	// The first row of the ground texture that is empty, at the column under world x.
-	static int GroundRow(CrashLander lander, float x)
+	// The ground texture's column under world x.
+	static int Column(CrashLander lander, float x)
 	{
-		int column = 255 + (int)((x - lander.groundTransform.position.x) * 256f / 5f);
+		return 255 + (int)((x - lander.groundTransform.position.x) * 256f / 5f);
+	}
+
+	// The first row of the ground texture that is empty, at that column.
+	static int GroundRow(CrashLander lander, int column)
+	{
 		int row = 0;
 		while (lander.groundTextureProcedural.GetPixel(column, row).a >= 0.5f)
 			row++;
@@ -33,7 +38,7 @@ public class CrashLandTests
 		Game.Play(0.1f);
 		CrashLander lander = Play.Find<CrashLander>();
 		Texture2D ground = lander.groundTextureProcedural;
-		int column = 255, row = GroundRow(lander, lander.groundTransform.position.x);
+		int column = Column(lander, lander.groundTransform.position.x), row = GroundRow(lander, column);
 		Color outside = ground.GetPixel(column + 20, row - 18);
 		Assert.Equal(1, ground.GetPixel(column + 10, row - 10).a);
 		lander.ExplodeGround(lander.groundTransform.position.x, 40);
@@ -50,9 +55,8 @@ public class CrashLandTests
 		CrashLander lander = Play.Find<CrashLander>();
 		Game.Play(23);
 		Assert.Equal(0, lander.xI);
-		int row = GroundRow(lander, lander.x);
+		int column = Column(lander, lander.x), row = GroundRow(lander, column);
 		Assert.Equal(-2.5f + row / 256f * 5f + 0.1f, lander.y, 4);
-		int column = 255 + (int)((lander.x - lander.groundTransform.position.x) * 256f / 5f);
 		for (int i = column - 8; i <= column + 8; i++)
 			for (int j = 0; j < row + 20; j++)
 				lander.groundTextureProcedural.SetPixel(i, j, new Color(0.7f, 0.4f, 0, 1));
