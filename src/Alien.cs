@@ -53,11 +53,11 @@ public class Alien : MonoBehaviour {
 		
 		if( UnityEngine.Random.value < 0.84f )
 		{
-			int f2 = 2 * 7;
+			int f2 = 6;
 			sprite.SetLowerLeftPixel( f2 * 32, 64 + alienNumber * 64 );
 			actionType = AlienActions.Blink1;
 		}else{
-			int f2 = 6;
+			int f2 = 2 * 7;
 			sprite.SetLowerLeftPixel( f2 * 32, 64 + alienNumber * 64 );
 			actionType = AlienActions.Blink2;
 		}
@@ -151,7 +151,9 @@ public class Alien : MonoBehaviour {
 				int f2 = UnityEngine.Random.Range( 0, 6 ) + 9;
 				if( frame > actionFrames ){
 					Idle();
-				}sprite.SetLowerLeftPixel( f2 * 32, 64 + alienNumber * 64 );
+				}else{
+					sprite.SetLowerLeftPixel( f2 * 32, 64 + alienNumber * 64 );
+				}
 			}
 		}
 	}

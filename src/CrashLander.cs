@@ -385,7 +385,7 @@ public class CrashLander : MonoBehaviour
 			y = grounded;
 		}
 		
-		Vector3 ft3 = new Vector3(xI,yI,9);
+		Vector3 ft3 = new Vector3(xI,yI,0);
 		float force = ft3.magnitude;
 		if(touchingGround)
 		{

@@ -33,7 +33,7 @@ public class FireBall : MonoBehaviour {
 				if(heat<0.75f)
 					col = new Color(1,1,0,1) * (1-heat*1.33f) + new Color(1,0.2f,0,1) * (heat*1.33f);
 				else
-					col = new Color(1,0,0,1) * (1-heat-4) + new Color(1,0,0.3f,1) * ((heat-0.8f)*5);
+					col = new Color(1,0,0,1) * (1-(heat-0.8f)*4) + new Color(1,0,0.3f,1) * ((heat-0.8f)*5);
 			} else {
 				if(heat<0.45f)
 					col = new Color(1,0.5f,0,1) * (1-heat*1.33f) + new Color(1,0.2f,0,1) * (heat*1.33f);

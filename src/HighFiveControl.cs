@@ -235,7 +235,7 @@ public class HighFiveControl : MonoBehaviour{
 			if (Hand.encroachment > 0.1f) {
 				Hand.encroachment -= dt*0.2f;
 			}
-			if (spaceIsDown && failTime > 2f) {
+			if (Input.GetButtonDown("Fire1") && failTime > 2f) {
 				Fader.nextScene = "ShipScene";
 				Fader.FadeSolid();
 			}

@@ -354,7 +354,7 @@ public partial class HurtleLander : MonoBehaviour {
 							} else {
 								FindIntersect(
 									new Vector2(0,0),
-									new Vector2(0 + x * 100000, transform.position.y + y * 100000),
+									new Vector2(0 + x * 100000,0 + y * 100000),
 									new Vector3(-Screen.width/2+20,-10000),
 									new Vector3(-Screen.width/2+20,10000),
 									ref screenCoor);

@@ -27,6 +27,7 @@ public class JettisonButton : MonoBehaviour {
 			gameObject.SetActiveRecursively( false );
 		}
 		delay -= Time.deltaTime / Time.timeScale;
+		counter += Time.deltaTime / Time.timeScale;
 		
 		float a = Mathf.PingPong( counter * 120, 60 ) - 30;
 		transform.eulerAngles = new Vector3(0,0,a);

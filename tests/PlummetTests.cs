@@ -37,6 +37,14 @@ public class PlummetTests
 		Game.Play(7.5f);
 		Assert.Equal(1, lander.heat);
 		Assert.False(button.active);
+		// The fireball's full-heat tint, on an odd step and on an even one, stays a red blend.
+		Material fire = Play.Find<FireBall>().renderer.material;
+		for (int i = 1; i <= 2; i++)
+		{
+			Game.Play(7.5f + i * Game.FrameTime);
+			Color tint = fire.GetColor("_TintColor");
+			Assert.True(tint.r > 0 && tint.a > 0);
+		}
 		Game.Play(8);
 		Assert.True(button.active);
 		Assert.Equal(0.02f, Time.timeScale);
