@@ -199,7 +199,7 @@ public class CrashLander : MonoBehaviour
 		//do some angle stuff for script and rotation
 		//----
 		float oppAngle = Mathf.Atan2 (-yI, xI);
-		transform.eulerAngles = new Vector3( 0f, 0f, -oppAngle * (180f / 3.1415927f) - 90);
+		transform.eulerAngles = new Vector3( 0f, 0f, -oppAngle * (180f / Mathf.PI) - 90);
 		//----
 		
 		if(Input.GetButtonDown("Fire1"))
@@ -464,7 +464,7 @@ public class CrashLander : MonoBehaviour
 		
 		oppAngle = Mathf.Atan2 (-yI, xI);
 
-		transform.eulerAngles = new Vector3( 0f, 0f, -oppAngle * (180f / 3.1415927f) - 90);
+		transform.eulerAngles = new Vector3( 0f, 0f, -oppAngle * (180f / Mathf.PI) - 90);
 		//ground detection 
 
 		if( (Mathf.Abs(grounded - y) < 0.02f) )
