@@ -300,8 +300,6 @@ public class CrashLander : MonoBehaviour
 				y = grounded;
 				float dif = ourAngle - groundAngle/(Mathf.PI/2);
 
-				Vector3 moveVec = new Vector3(xI,yI,0);
-				float mag = moveVec.magnitude;
 				//moving up slope
 				if(groundAngle + 1 < ourAngle && groundAngle < 0.2f && Mathf.Abs(groundAngle - ourAngle) > 0.3f)
 				{
@@ -409,9 +407,6 @@ public class CrashLander : MonoBehaviour
 				float xd = collideables[i].transform.position.x - this.x;
 				float yd = collideables[i].transform.position.y - this.y;
 				
-				Vector2 realDist = new Vector2(xd, yd);
-				
-				float mag = realDist.magnitude;
 				if(Mathf.Abs(xd) < collideables[ i ].xSize
 					&& Mathf.Abs(yd) < collideables[ i ].ySize)
 				{
@@ -422,7 +417,6 @@ public class CrashLander : MonoBehaviour
 					g.transform.position = collideables[ i ].transform.position + Vector3.up*0.01f;
 					g.SetText("" + collideables[ i ].score);
 					collideables[ i ].Kill();
-					Vector3 v2 = new Vector3(x,y, 0);
 					this.yI += 2f;
 					this.xI += Mathf.Sign(this.xI) * 1f;
 					this.xI *= 1f;
@@ -600,7 +594,6 @@ public class CrashLander : MonoBehaviour
 	float GetGroundAngle(ref Vector2 groundVector)
 	{
 		//generated angle from sampling a lot of further points
-		float gHeight = GetGroundHeight();
 		float gHeightLeft = GetGroundHeightAt(-4);
 		float gHeightRight = GetGroundHeightAt(4);
 
@@ -623,7 +616,6 @@ public class CrashLander : MonoBehaviour
 	float GetGroundAngleAt(int inc, ref Vector2 groundVector)
 	{
 		//generated angle from sampling a lot of further points
-		float gHeight = GetGroundHeightAt(inc);
 		float gHeightLeft = GetGroundHeightAt(-7+inc);
 		float gHeightRight = GetGroundHeightAt(inc+7);
 

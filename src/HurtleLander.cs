@@ -279,10 +279,9 @@ public partial class HurtleLander : MonoBehaviour {
 		// passes the angle and 0.4 × speed to CrashLander and fades to CrashLand.
 		if(altitude < 0 || transform.position.y - speed*dt < -1000) {
 			for(int i=0;i<30;i++) {
-					Transform t = Instantiate (cloudBasePrefab[Random.Range(0,cloudBasePrefab.Length)],
+					Instantiate (cloudBasePrefab[Random.Range(0,cloudBasePrefab.Length)],
 				      new Vector3(transform.position.x - 40 + i * 80f/30f + Random.value*2,
-			                  transform.position.y - 74 + Random.value*54,-3),Quaternion.identity)
-					as Transform;
+			                  transform.position.y - 74 + Random.value*54,-3),Quaternion.identity);
 			}
 			
 			cloudSystem1.minEmission = 45;

@@ -180,8 +180,6 @@ public class LaunchLander : MonoBehaviour {
 		if ( spaceIsDown ) {			
 			flame.active = true;
 			
-			Vector3 nDir = dir.normalized;
-			
 			float minAcc = 4.0f * ( launchSpeed * 0.007f );
 			
 			Vector3 nVec = new Vector3(xI,yI).normalized * Mathf.Max(minAcc,dir.magnitude);
