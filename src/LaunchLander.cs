@@ -46,8 +46,8 @@ public class LaunchLander : MonoBehaviour {
 			Collideable e = Instantiate( objects[ UnityEngine.Random.Range( 0, objects.Length ) ] ) as Collideable;
 			collideables.Add(e);
 			
-			float x = Mathf.Cos( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / (float)count ) * 3.0f );
-			float y = Mathf.Sin( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / (float)count ) * 3.0f );
+			float x = Mathf.Cos( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / count ) * 3.0f );
+			float y = Mathf.Sin( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / count ) * 3.0f );
 			
 			e.transform.position = new Vector3( x, y, -1.0f );
 			
@@ -62,8 +62,8 @@ public class LaunchLander : MonoBehaviour {
 			Collideable e = Instantiate( specialObjects[ UnityEngine.Random.Range( 0, specialObjects.Length ) ] ) as Collideable;
 			collideables.Add(e);
 			
-			float x = Mathf.Cos( ( baseAngle + i * ( 840.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / (float)count ) * 1.0f );
-			float y = Mathf.Sin( ( baseAngle + i * ( 840.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / (float)count ) * 1.0f );
+			float x = Mathf.Cos( ( baseAngle + i * ( 840.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / count ) * 1.0f );
+			float y = Mathf.Sin( ( baseAngle + i * ( 840.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 1.5f + Mathf.Sqrt( (float)( count - i ) / count ) * 1.0f );
 			
 			e.transform.position = new Vector3( x, y, -1.0f );
 			
@@ -78,8 +78,8 @@ public class LaunchLander : MonoBehaviour {
 			Collideable e = Instantiate( closeObjects[ UnityEngine.Random.Range( 0, closeObjects.Length ) ] ) as Collideable;
 			collideables.Add(e);
 			
-			float x = Mathf.Cos( ( baseAngle + j * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 0.8f + Mathf.Sqrt( (float)( count - j ) / (float)count ) * 0.5f );
-			float y = Mathf.Sin( ( baseAngle + j * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 0.8f + Mathf.Sqrt( (float)( count - j ) / (float)count ) * 0.5f );
+			float x = Mathf.Cos( ( baseAngle + j * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 0.8f + Mathf.Sqrt( (float)( count - j ) / count ) * 0.5f );
+			float y = Mathf.Sin( ( baseAngle + j * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 0.8f + Mathf.Sqrt( (float)( count - j ) / count ) * 0.5f );
 			
 			e.transform.position = new Vector3( x, y, -1.0f );
 			
@@ -95,8 +95,8 @@ public class LaunchLander : MonoBehaviour {
 			Collideable e = Instantiate( farObjects[ UnityEngine.Random.Range( 0, farObjects.Length ) ] ) as Collideable;
 			collideables.Add(e);
 			
-			float x = Mathf.Cos( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 4.8f + Mathf.Sqrt( (float)( count - i ) / (float)count ) * 2.5f );
-			float y = Mathf.Sin( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 4.8f + Mathf.Sqrt( (float)( count - i ) / (float)count ) * 2.5f );
+			float x = Mathf.Cos( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 4.8f + Mathf.Sqrt( (float)( count - i ) / count ) * 2.5f );
+			float y = Mathf.Sin( ( baseAngle + i * ( 800.0f + rand ) ) * Mathf.PI / 180.0f ) * ( 4.8f + Mathf.Sqrt( (float)( count - i ) / count ) * 2.5f );
 			
 			e.transform.position = new Vector3( x, y, -1.0f );
 			
