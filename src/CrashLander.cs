@@ -329,8 +329,7 @@ public class CrashLander : MonoBehaviour
 					
 
 					Vector2 gVectorNorm = groundVector1.normalized;
-					Vector3 v4 = new Vector3(xI,yI, 0);
-					groundVector1 = gVectorNorm*v4.magnitude;
+					groundVector1 = gVectorNorm*new Vector3(xI,yI, 0).magnitude;
 					if(groundAngle < 0.1f)
 					{
 						groundVector1 *= 1 - (dif + 0.2f) * t * 1;
@@ -356,8 +355,7 @@ public class CrashLander : MonoBehaviour
 			groundAngle = GetGroundAngle(ref groundVector);
 			float dif = ourAngle - groundAngle/(Mathf.PI/2);
 			Vector2 gVectorNorm = groundVector.normalized;
-			Vector3 v3 = new Vector3(xI,yI, 0);
-			groundVector = gVectorNorm*v3.magnitude;
+			groundVector = gVectorNorm*new Vector3(xI,yI, 0).magnitude;
 			if(yI < groundVector.y)
 			{
 				groundVector *= 1 + (Mathf.Clamp(groundAngle*1.4f-0.3f, -2f, 2f))*0.8f * t*9;
@@ -383,8 +381,7 @@ public class CrashLander : MonoBehaviour
 			y = grounded;
 		}
 		
-		Vector3 ft3 = new Vector3(xI,yI,0);
-		float force = ft3.magnitude;
+		float force = new Vector3(xI,yI,0).magnitude;
 		if(touchingGround)
 		{
 			if(xI > 0.2f)
