@@ -123,8 +123,7 @@ public class LaunchLander : MonoBehaviour {
 		for(int j = 0; j < collideables.Count; j++)
 		{
 			if( collideables[j] != null && collideables[j].alive ){
-				var diff = collideables[j].transform.position - new Vector3(x,y);
-				float dX = diff.x;
+				float dX = collideables[j].transform.position.x - x;
 				float dY = collideables[j].transform.position.y - y;
 				var dn = new Vector2(dX, dY);
 				float d2 = dn.magnitude;
@@ -229,8 +228,7 @@ public class LaunchLander : MonoBehaviour {
 		{
 			
 			if( collideables[j] != null && collideables[j].alive ){
-				var diff = collideables[j].transform.position - new Vector3(x,y);
-				float dX = diff.x;
+				float dX = collideables[j].transform.position.x - x;
 				float dY = collideables[j].transform.position.y - y;
 				var d2 = new Vector2(dX, dY);
 				float dist = d2.magnitude;
